@@ -16,7 +16,9 @@ namespace zkemkeeper
         public bool Connect_Net(string IPAdd, int Port)
         {
             string folder = Environment.GetEnvironmentVariable("ZKEM_DEVICES");
-            logFile = folder != null && File.Exists(Path.Combine(folder, IPAdd + ".txt")) ? Path.Combine(folder, IPAdd + ".txt") : null;
+            logFile = folder == null ? null : Path.Combine(folder, IPAdd + ".txt");
+            if (logFile != null && !File.Exists(logFile))
+                logFile = null;
             return logFile != null;
         }
 
