@@ -268,14 +268,16 @@ namespace LorraBex
                             streamWriter.Flush();
                             streamWriter.Close();
                         }
-                        var httpResponse2 = httpRequest2.GetResponse();
-                        Stream streamm2 = httpResponse2.GetResponseStream();
-                        StreamReader streamreader2 = new StreamReader(streamm2);
-                        string json = streamreader2.ReadToEnd();
+                        using (var httpResponse2 = httpRequest2.GetResponse())
+                        using (Stream streamm2 = httpResponse2.GetResponseStream())
+                        using (StreamReader streamreader2 = new StreamReader(streamm2))
+                        {
+                            string json = streamreader2.ReadToEnd();
 
-                        // The reply must be a bare JSON integer; any other body throws and ends in
-                        // the generic failure message.
-                        int resultTry2 = Newtonsoft.Json.JsonConvert.DeserializeObject<int>(json);
+                            // The reply must be a bare JSON integer; any other body throws and ends in
+                            // the generic failure message.
+                            int resultTry2 = Newtonsoft.Json.JsonConvert.DeserializeObject<int>(json);
+                        }
                         MessageBox.Show("Attendance Synced Successfully.", "attendance-sync.example 18.1.0000", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                     else
