@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using zkemkeeper;
 using Newtonsoft.Json;
 using LorraBex.Properties;
-using System.Windows.Forms;
-using System.IO;
 
 namespace LorraBex
 {
