@@ -26,7 +26,7 @@ namespace LorraBex
         string UPassword;
         bool Enable;
         bool UEnable;
-        int varifyMode;
+        int verifyMode;
         int InOutMode;
         int Year;
         int Month;
@@ -157,7 +157,7 @@ namespace LorraBex
                 dt.Columns.Add("Date");
 
                 recordCounter = 0;
-                int AMPM = 0;
+                int hour12 = 0;
                 int anyAttendance = 0;
                 // The IP and port come from the last terminal chosen; if none was matched they are
                 // unset and the conversion throws into the generic message.
@@ -192,9 +192,9 @@ namespace LorraBex
                                 // The device log is re-read from the start for every enrolled
                                 // person, so one sync walks the whole log once per enrolled row in
                                 // hr.txt.
-                                while (axCZKEM1.SSR_GetGeneralLogData(iMachineNO, out enrollNo, out varifyMode, out InOutMode, out Year, out Month, out Day, out Hour, out Minute, out Second, ref WorkCode))
+                                while (axCZKEM1.SSR_GetGeneralLogData(iMachineNO, out enrollNo, out verifyMode, out InOutMode, out Year, out Month, out Day, out Hour, out Minute, out Second, ref WorkCode))
                                 {
-                                    AMPM = 0;
+                                    hour12 = 0;
                                     // Builds the log date as "yyyy,MM,dd" so it compares as text
                                     // with the picker's value; e.g. 2024, 3, 7 becomes
                                     // "2024,03,07".
@@ -206,19 +206,19 @@ namespace LorraBex
                                         // it PM; e.g. 14:05 becomes "2:05 PM".
                                         if (Hour > 12)
                                         {
-                                            AMPM = Hour - 12;
+                                            hour12 = Hour - 12;
                                         }
                                         else if (Hour == 0)
                                         {
-                                            AMPM = 12;
+                                            hour12 = 12;
                                         }
                                         else
                                         {
-                                            AMPM = Hour;
+                                            hour12 = Hour;
                                         }
                                         // Only minutes are zero-padded; the hour is not, so 9:05
                                         // AM is written as "9:05 AM".
-                                        Time = AMPM + ":" + (Minute < 10 ? "0" + Minute : Minute.ToString()) + " " + (Hour >= 12 ? "PM" : "AM");
+                                        Time = hour12 + ":" + (Minute < 10 ? "0" + Minute : Minute.ToString()) + " " + (Hour >= 12 ? "PM" : "AM");
                                         // Enrollment numbers are compared as exact strings, so
                                         // leading zeros or spaces in hr.txt must match what the
                                         // device reports.
@@ -251,30 +251,30 @@ namespace LorraBex
                     // Nothing is posted when no enrolled person has a punch on the chosen date.
                     if (anyAttendance == 1)
                     {
-                        string dgvJsonString = DataTableToJSONWithStringBuilder(dt);
+                        string jsonString = DataTableToJSONWithStringBuilder(dt);
 
                         // Forces TLS 1.2 for this and later requests in the process before the
                         // request is created.
                         ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
-                        var httpRequest2 = (HttpWebRequest)WebRequest.Create(SyncURL_API + @"/api/EmployeeAttendanceAPI/InsertUpdateEmployeeAttendance");
+                        var httpRequest = (HttpWebRequest)WebRequest.Create(SyncURL_API + @"/api/EmployeeAttendanceAPI/InsertUpdateEmployeeAttendance");
 
-                        httpRequest2.Method = "POST";
-                        httpRequest2.ContentType = "application/json";
-                        using (var streamWriter = new StreamWriter(httpRequest2.GetRequestStream()))
+                        httpRequest.Method = "POST";
+                        httpRequest.ContentType = "application/json";
+                        using (var streamWriter = new StreamWriter(httpRequest.GetRequestStream()))
                         {
-                            streamWriter.Write(dgvJsonString);
+                            streamWriter.Write(jsonString);
                             streamWriter.Flush();
                             streamWriter.Close();
                         }
-                        using (var httpResponse2 = httpRequest2.GetResponse())
-                        using (Stream streamm2 = httpResponse2.GetResponseStream())
-                        using (StreamReader streamreader2 = new StreamReader(streamm2))
+                        using (var httpResponse = httpRequest.GetResponse())
+                        using (Stream responseStream = httpResponse.GetResponseStream())
+                        using (StreamReader streamReader = new StreamReader(responseStream))
                         {
-                            string json = streamreader2.ReadToEnd();
+                            string json = streamReader.ReadToEnd();
 
                             // The reply must be a bare JSON integer; any other body throws and ends in
                             // the generic failure message.
-                            int resultTry2 = Newtonsoft.Json.JsonConvert.DeserializeObject<int>(json);
+                            int result = Newtonsoft.Json.JsonConvert.DeserializeObject<int>(json);
                         }
                         MessageBox.Show("Attendance Synced Successfully.", "attendance-sync.example 18.1.0000", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
