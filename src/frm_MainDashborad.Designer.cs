@@ -129,7 +129,7 @@ namespace LorraBex
             this.Controls.Add(this.pictureBox2);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Margin = new System.Windows.Forms.Padding(2);
-            base.Name = "frm_MainDashborad";
+            this.Name = "frm_MainDashborad";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "frm_MainDashborad";
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox2)).EndInit();

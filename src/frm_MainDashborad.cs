@@ -73,13 +73,10 @@ namespace LorraBex
                 fullPath = Path.GetFullPath(filePath);
                 textData = File.ReadAllLines(fullPath);
 
-                string deviceIP;
-                int i = 0;
-                for (; i < textData.Length; i++)
+                for (int i = 0; i < textData.Length; i++)
                 {
                     // Each line must hold at least two comma-separated fields, or the exception
                     // stops loading the remaining names.
-                    deviceIP = textData[i].Split(',')[0];
                     deviceName = textData[i].Split(',')[1];
                     cb_Terminal_Dashboard.Items.Add(deviceName);
                 }
@@ -103,7 +100,6 @@ namespace LorraBex
 
                 for(int i = 0; i < textData.Length; i++)
                 {
-                    string deviceIP = textData[i].Split(',')[0];
                     deviceName = textData[i].Split(',')[1];
                     // The first line whose name matches the chosen text wins; with duplicate names
                     // later lines are never used.
@@ -315,11 +311,11 @@ namespace LorraBex
                         // object in the array leaves out its trailing comma.
                         if (j < table.Columns.Count - 1)
                         {
-                            JSONString.Append("\"" + table.Columns[j].ColumnName.ToString() + "\":" + "\"" + table.Rows[i][j].ToString() + "\",");
+                            JSONString.Append("\"" + table.Columns[j].ColumnName + "\":" + "\"" + table.Rows[i][j].ToString() + "\",");
                         }
                         else if (j == table.Columns.Count - 1)
                         {
-                            JSONString.Append("\"" + table.Columns[j].ColumnName.ToString() + "\":" + "\"" + table.Rows[i][j].ToString() + "\"");
+                            JSONString.Append("\"" + table.Columns[j].ColumnName + "\":" + "\"" + table.Rows[i][j].ToString() + "\"");
                         }
                     }
                     if (i == table.Rows.Count - 1)
